@@ -177,6 +177,7 @@ public class GamePlayManager : MonoBehaviour
 
     public void setActiveEnemies(int enemyCount)
     {
+        activeEnemies = enemyCount;
     }
 
     public void enemyKilled()

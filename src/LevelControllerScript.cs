@@ -19,10 +19,10 @@ public class LevelControllerScript : MonoBehaviour {
 			modeScene = "Battleship_War_Day_00";
 		}
 		// Only the home button plays the result sound, so the sound is heard once per menu.
-		if(gameObject.name == "homeBtn" && gameObject.transform.root.gameObject.name == "MissionFailedMenu"){
+		if(gameObject.name == "homeBtn" && gameObject.transform.root.gameObject.name == "MissionFailedMenu(Clone)"){
 			audio.PlayOneShot(misisonFailSound);
 		}
-		if(gameObject.name == "homeBtn" && gameObject.transform.root.gameObject.name == "MissionCompleteMenu"){
+		if(gameObject.name == "homeBtn" && gameObject.transform.root.gameObject.name == "MissionCompleteMenu(Clone)"){
 			audio.PlayOneShot(misisonCompleteSound);
 		}
 	}

@@ -81,10 +81,6 @@ public class MissionSelectionMenuScript : MonoBehaviour {
 	private void loadLevel(int levelNumber){
 			if (isUnlocked (levelNumber)) {
 				Debug.Log ("level and mode :" + levelNumber + ":" + modeScene);
-				// Mission 1 from this menu starts level 2.
-				if(levelNumber == 1){
-				levelNumber = 2;
-				}
 				Constants.CURRENT_LEVEL = levelNumber;
 				Instantiate (Resources.Load ("Menus/LoadingMission"));
 				Application.LoadLevel (modeScene);

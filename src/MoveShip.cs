@@ -174,6 +174,7 @@ public class MoveShip : MonoBehaviour
 				speed = 0.0f;
 				Health = 0;
 			}
+			showDamage ();
 			// isAlive makes missionFailed run only once, even if more hits arrive after health
 			// reaches zero. Health is held at 0 for the bar.
 			if (Health <= 0 && isAlive) {

@@ -1,0 +1,71 @@
+// The host: Unity's part. It loads MenuScene and turns typed commands into touches, keys, stick
+// moves and frames, until quit, the end of input or Application.Quit.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+    const string Usage = "commands: click NAME | key escape | stick X Y | wait S | show | quit";
+
+    public static void Main()
+    {
+        Scenes.Register();
+        Engine.LoadScene("MenuScene");
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+            Run(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
+    }
+
+    static void Run(string[] words)
+    {
+        if (words.Length == 0) return;
+        float x, y;
+        switch (words[0])
+        {
+            case "click" when words.Length == 2:
+                Engine.Click(words[1]);
+                return;
+            case "key" when words.Length == 2 && words[1] == "escape":
+                Engine.Key(KeyCode.Escape);
+                return;
+            case "stick" when words.Length == 3 && Number(words[1], out x) && Number(words[2], out y):
+                Engine.Stick(x, y);
+                return;
+            case "wait" when words.Length == 2 && Number(words[1], out x):
+                Engine.Wait(x);
+                return;
+            case "show":
+                Show();
+                return;
+        }
+        Console.WriteLine(Usage);
+    }
+
+    static bool Number(string text, out float value)
+    {
+        return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+    }
+
+    /// <summary>The screen: the scene, its active root objects, the enabled cameras and the active labels.</summary>
+    public static void Show()
+    {
+        List<string> roots = new List<string>(), cameras = new List<string>();
+        Console.WriteLine("scene: " + Engine.SceneName);
+        foreach (GameObject go in Engine.Objects)
+        {
+            if (!go.activeInHierarchy) continue;
+            if (go.transform.parent == null) roots.Add(go.name);
+            Camera cam = go.camera;
+            if (cam && cam.enabled) cameras.Add(go.name);
+        }
+        Console.WriteLine("objects: " + string.Join(", ", roots));
+        Console.WriteLine("cameras: " + string.Join(", ", cameras));
+        foreach (GameObject go in Engine.Objects)
+        {
+            UILabel label = go.activeInHierarchy ? go.GetComponent<UILabel>() : null;
+            if (label && label.enabled) Console.WriteLine("label " + go.name + ": " + label.text);
+        }
+    }
+}
