@@ -256,8 +256,8 @@ public static class Scenes
         enemy.AddComponent<Rigidbody>();
         enemy.AddComponent<Follow>();
         Obj("Enemy1", enemy).AddComponent<Collider>().radius = 3;
-        Obj("EnemyBulletNozzle", enemy, "EnemyBulletNozzle", 1, 1, 5);
-        Obj("EnemyMissileNozzle", enemy, "EnemyMissileNozzle", -1, 1, 5);
+        Obj("EnemyBulletNozzle", enemy, "EnemyBulletNozzle", 2, 1, 5);
+        Obj("EnemyMissileNozzle", enemy, "EnemyMissileNozzle", -2, 1, 5);
         Flames(enemy);
         return enemy;
     }

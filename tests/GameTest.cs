@@ -1,6 +1,7 @@
 // Test helper: each test starts from a clean engine, fresh statics and an empty PlayerPrefs file,
 // with the host's scenes and prefabs, and reads what the game printed.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -13,15 +14,23 @@ public abstract class GameTest : IDisposable
     readonly StringWriter output = new StringWriter();
     readonly string prefsFile = Path.GetTempFileName();
 
-    static GameTest() { Scenes.Register(); }
+    static readonly Dictionary<FieldInfo, object> statics = new Dictionary<FieldInfo, object>();
+
+    /// <summary>The scripts' static fields as the game starts, restored before each test.</summary>
+    static GameTest()
+    {
+        Scenes.Register();
+        foreach (Type t in typeof(Constants).Assembly.GetTypes())
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) statics[f] = f.GetValue(null);
+    }
 
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
         Engine.Reset();
         Engine.Out = output;
-        foreach (Type t in new[] { typeof(Constants), typeof(SwitchCameras), typeof(LevelManager), typeof(GamePlayManager) })
-            t.TypeInitializer?.Invoke(null, null);
+        foreach (KeyValuePair<FieldInfo, object> f in statics) f.Key.SetValue(null, f.Value);
     }
 
     public void Dispose()
@@ -48,6 +57,21 @@ public abstract class GameTest : IDisposable
         Application.LoadLevel(mode == 2 ? Constants.AFTERNOON_SCENE_IDENTIFIER : Constants.DAY_SCENE_IDENTIFIER);
         Engine.Frame();
         Engine.Frame();
+    }
+
+    protected static GameObject Ship { get { return GameObject.FindWithTag("PlayerShip"); } }
+
+    protected static AudioSource Music { get { return GameObject.FindWithTag("SoundManager").audio; } }
+
+    protected static GameObject Open(string prefab) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab)); }
+
+    protected static void Wait(float seconds) { Engine.Wait(seconds); }
+
+    /// <summary>Sets the fire mode and weapon, as the fire-switch and switch-weapon buttons do.</summary>
+    protected static void Missiles()
+    {
+        Click("fireSwitchOnBtn");
+        Click("switchWeaponBtn");
     }
 
     protected static GameObject Find(string name) { return GameObject.Find(name); }
