@@ -6,20 +6,6 @@ public class MissionTests : GameTest
 {
     static string Label(string name) { return Get<UILabel>(name).text; }
 
-    /// <summary>Mode 2, level 1: Base1 alone, 30 units ahead; ten missiles sink it.</summary>
-    void SinkTheOneBase()
-    {
-        PlayerPrefManager.SetMaxEP(2);
-        StartMission(2, 1);
-        Wait(3.6f);
-        Missiles();
-        for (int i = 0; i < 10; i++)
-        {
-            Click("fireBtn");
-            Wait(1.6f);
-        }
-    }
-
     [Fact]
     public void MissionStartsWithShipHudsEnemiesBasesTimeAndRadar()
     {
@@ -186,7 +172,15 @@ public class MissionTests : GameTest
     [Fact]
     public void LastTargetGoneCompletesTheMissionAndUnlocksTheNextLevel()
     {
-        SinkTheOneBase();
+        PlayerPrefManager.SetMaxEP(2);
+        StartMission(2, 1);
+        Wait(3.6f);
+        Missiles();
+        for (int i = 0; i < 10; i++)
+        {
+            Click("fireBtn");
+            Wait(1.6f);
+        }
         Wait(2);
         Assert.False(Find("Base1"));
         Assert.Contains("sound: mission_complete", Printed);
