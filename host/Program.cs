@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-    const string Usage = "commands: click NAME | key escape | stick X Y | wait S | show | quit";
+    const string Usage = "commands: click NAME | key escape | stick X Y | wait S | open PATH | show | quit";
 
     public static void Main()
     {
@@ -36,6 +36,10 @@ public static class Program
             case "wait" when words.Length == 2 && Number(words[1], out x):
                 Engine.Wait(x);
                 return;
+            case "open" when words.Length == 2:
+                if (Resources.Load(words[1]) == null) Console.WriteLine("open: no prefab " + words[1]);
+                else UnityEngine.Object.Instantiate(Resources.Load(words[1]));
+                return;
             case "show":
                 Show();
                 return;
@@ -48,7 +52,10 @@ public static class Program
         return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
     }
 
-    /// <summary>The screen: the scene, its active root objects, the enabled cameras and the active labels.</summary>
+    /// <summary>
+    /// The screen: the scene, its active root objects, the enabled cameras, the active labels and sprites,
+    /// and the player's ship.
+    /// </summary>
     public static void Show()
     {
         List<string> roots = new List<string>(), cameras = new List<string>();
@@ -64,8 +71,16 @@ public static class Program
         Console.WriteLine("cameras: " + string.Join(", ", cameras));
         foreach (GameObject go in Engine.Objects)
         {
-            UILabel label = go.activeInHierarchy ? go.GetComponent<UILabel>() : null;
+            if (!go.activeInHierarchy) continue;
+            UILabel label = go.GetComponent<UILabel>();
             if (label && label.enabled) Console.WriteLine("label " + go.name + ": " + label.text);
+            UISprite sprite = go.GetComponent<UISprite>();
+            if (sprite && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
+                Console.WriteLine("sprite " + go.name + ": " + sprite.spriteName);
+            MoveShip ship = go.GetComponent<MoveShip>();
+            if (ship)
+                Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "ship: x {0:F1}, z {1:F1}, heading {2:F0}, speed {3:F1}, health {4}",
+                    go.transform.position.x, go.transform.position.z, ship.heading, ship.speed, ship.Health));
         }
     }
 }

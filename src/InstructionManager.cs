@@ -282,16 +282,16 @@ public class InstructionManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Ends the tutorial: starts the advertisement coroutine, shows the mission complete menu,
-	/// unlocks the next level and halts the game.
+	/// Ends the tutorial: shows the mission complete menu, unlocks the next level, halts the game
+	/// and then starts the advertisement coroutine, which runs its waits while the game is halted.
 	/// </summary>
 	void tutorialCompleted(){
 		
-		StartCoroutine(LoadMaster.instance.ShowAdvertisement());
 				
 		Constants.isGunView=false;
 		Instantiate(Resources.Load("Menus/MissionCompleteMenu"));
 		GameObject.Find("Root").GetComponent<GamePlayManager>().unlockNextLevel();
 		GameObject.Find("Root").GetComponent<GamePlayManager>().haltGame(true, true);
+		StartCoroutine(LoadMaster.instance.ShowAdvertisement());
 	}
 }

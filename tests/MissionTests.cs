@@ -303,6 +303,10 @@ public class MissionTests : GameTest
         Wait(4);
         Assert.True(Find("MissionCompleteMenu(Clone)"));
         Assert.Equal(2, PlayerPrefManager.GetLevelNumber());
+        Wait(3);
+        Assert.Contains("ads: load ad", Printed);
+        Assert.False(LoadMaster.instance.loadingScreen.activeSelf);
+        Assert.False(LoadMaster.instance.blackScreen.activeSelf);
         Assert.Equal(0, Time.timeScale);
     }
 
