@@ -37,8 +37,7 @@ public static class Program
                 Engine.Wait(x);
                 return;
             case "open" when words.Length == 2:
-                if (Resources.Load(words[1]) == null) Console.WriteLine("open: no prefab " + words[1]);
-                else UnityEngine.Object.Instantiate(Resources.Load(words[1]));
+                Open(words[1]);
                 return;
             case "show":
                 Show();
@@ -50,6 +49,14 @@ public static class Program
     static bool Number(string text, out float value)
     {
         return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+    }
+
+    /// <summary>A clone of the prefab registered under path, as a scene holding it shows it; null, and a line, if none is.</summary>
+    public static GameObject Open(string path)
+    {
+        UnityEngine.Object prefab = Resources.Load(path);
+        if (prefab == null) Console.WriteLine("open: no prefab " + path);
+        return prefab == null ? null : (GameObject)UnityEngine.Object.Instantiate(prefab);
     }
 
     /// <summary>

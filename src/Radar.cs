@@ -19,8 +19,7 @@ public class Radar : MonoBehaviour {
 	void Update () {
 		if (!playerShip)
 			return;
-		GameObject nearest = findNearestTarget();
-		bool inRange = nearest && Vector3.Distance(playerShip.position, nearest.transform.position) <= range;
+		bool inRange = isAnyTargetInRange();
 		// Only a change is reported, so the pulse is started or stopped once.
 		if (inRange != isTargetInRange) {
 			isTargetInRange = inRange;
@@ -35,18 +34,13 @@ public class Radar : MonoBehaviour {
 		}
 	}
 
-	GameObject findNearestTarget () {
-		GameObject nearest = null;
-		float nearestDistance = float.MaxValue;
+	bool isAnyTargetInRange () {
 		foreach (string tag in new string[] {"EnemyShip", "Base"}) {
 			foreach (GameObject target in GameObject.FindGameObjectsWithTag(tag)) {
-				float distance = Vector3.Distance(playerShip.position, target.transform.position);
-				if (distance < nearestDistance) {
-					nearestDistance = distance;
-					nearest = target;
-				}
+				if (Vector3.Distance(playerShip.position, target.transform.position) <= range)
+					return true;
 			}
 		}
-		return nearest;
+		return false;
 	}
 }

@@ -63,7 +63,7 @@ public abstract class GameTest : IDisposable
 
     protected static AudioSource Music { get { return GameObject.FindWithTag("SoundManager").audio; } }
 
-    protected static GameObject Open(string prefab) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(prefab)); }
+    protected static GameObject Open(string prefab) { return Program.Open(prefab); }
 
     protected static void Wait(float seconds) { Engine.Wait(seconds); }
 
