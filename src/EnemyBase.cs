@@ -35,9 +35,8 @@ public class EnemyBase : MonoBehaviour
             Health -= 10;
         }
 
-        // Hits that land during the two-second delay cause this branch to run again, repeating the
-        // sound and the explosion and scheduling another destroy.
-        if (Health <= 0)
+        // Hits that land during the two-second delay find the destroy already scheduled.
+        if (Health <= 0 && !IsInvoking("DestroyEnemyBase"))
         {
             SoundManager soundManager = (SoundManager)GameObject.FindGameObjectWithTag("SoundManager").GetComponent(typeof(SoundManager));
             soundManager.crashShipSound();

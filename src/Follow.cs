@@ -43,8 +43,8 @@ public class Follow : MonoBehaviour
 
         GunsReference = GameObject.FindGameObjectWithTag("EnemyGunsRef").transform;
 
-        EnemySmallGun = GameObject.FindGameObjectWithTag("EnemyBulletNozzle").transform;
-        EnemyMissileGun = GameObject.FindGameObjectWithTag("EnemyMissileNozzle").transform;
+        EnemySmallGun = transform.Find("EnemyBulletNozzle");
+        EnemyMissileGun = transform.Find("EnemyMissileNozzle");
 
         particleAnimator = (ParticleAnimator)this.transform.Find("fire/large flames").GetComponent(typeof(ParticleAnimator));
         particleRenderer = (ParticleRenderer)this.transform.Find("fire/large flames").GetComponent(typeof(ParticleRenderer));
@@ -124,7 +124,7 @@ public class Follow : MonoBehaviour
             }
         }
 
-        if (Health <= 0)
+        if (Health <= 0 && !IsInvoking("DestroyEnemyShip"))
         {
             SoundManager soundManager = (SoundManager)GameObject.FindGameObjectWithTag("SoundManager").GetComponent(typeof(SoundManager));
             soundManager.crashShipSound();
@@ -154,9 +154,7 @@ public class Follow : MonoBehaviour
         // At exactly 25 it never fires.
         if (distance < 25 &&  ReadyTime > 0.5f)
         {
-            // Finds the nozzle by tag, which returns the first tagged object in the scene, not
-            // necessarily this ship's own nozzle.
-            Transform TargetTransform = GameObject.FindGameObjectWithTag("EnemyBulletNozzle").transform;
+            Transform TargetTransform = EnemySmallGun;
 
             Quaternion objRotation = TargetTransform.rotation;
             // The 90 degree X tilt lines the projectile model up with the nozzle's forward
@@ -176,7 +174,7 @@ public class Follow : MonoBehaviour
         }
         else if (distance > 25 && ReadyTime > 5f)
         {
-            Transform TargetTransform = GameObject.FindGameObjectWithTag("EnemyMissileNozzle").transform;
+            Transform TargetTransform = EnemyMissileGun;
 
             Quaternion objRotation = TargetTransform.rotation;
             objRotation *= Quaternion.Euler(90, 0, 0);

@@ -64,9 +64,7 @@ public class GamePlayManager : MonoBehaviour
         timerText = GameObject.FindWithTag("levelTimerLabel").GetComponent<UILabel>();
         if (!isReady)
         {
-            // Uses fixedDeltaTime instead of deltaTime, so the countdown runs a fixed amount per
-            // frame and does not follow the actual frame time.
-            readyTime -= Time.fixedDeltaTime;
+            readyTime -= Time.deltaTime;
             if (readyTime <= 0)
             {
                 isReady = true;
@@ -79,7 +77,7 @@ public class GamePlayManager : MonoBehaviour
         if (!isMissionFinished && !isMissionPaused && isReady && (levelTime > 0) && !Constants.STOP_LEVEL_TIMER)
         {
             timerText.text = formatTimer();
-            levelTime -= Time.fixedDeltaTime;
+            levelTime -= Time.deltaTime;
             if (levelTime < Constants.TIME_LOWTIME_INDICATOR)
             {
                 SoundManager soundManager = (SoundManager)GameObject.FindGameObjectWithTag("SoundManager").GetComponent(typeof(SoundManager));
@@ -128,7 +126,7 @@ public class GamePlayManager : MonoBehaviour
     public void haltGame(bool finishLevel, bool isSuccess)
     {
     	radarImpl.enabled = false;
-        isMissionFinished = finishLevel;
+        isMissionFinished = isMissionFinished || finishLevel;
     	// The same call serves pause and finish: finishLevel false marks the game paused, true
     	// marks it finished.
     	isMissionPaused = !finishLevel;
@@ -184,7 +182,7 @@ public class GamePlayManager : MonoBehaviour
     {
         // Decrements right away so the mission can finish before the next Update recount.
         activeEnemies--;
-        if(activeEnemies <= 0)
+        if(activeEnemies <= 0 && !isMissionFinished)
         {
             Constants.isGunView = false;
             SoundManager soundManager = (SoundManager) GameObject.FindGameObjectWithTag("SoundManager").GetComponent(typeof(SoundManager));

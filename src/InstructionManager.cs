@@ -209,8 +209,8 @@ public class InstructionManager : MonoBehaviour {
 		}
 		Constants.getInstructionPanelBehaviour().displayInstruction(Constants.INSTRUCTION_FireThisWeapon);
 		initiateArrow("FireWeaponBtn",false,-0.28f,-0.00f);
-		// Unlike the other steps, the flag is not reset here before moving on.
 		if(Constants.IS_TUTORIAL_INPUT_DONE){
+			Constants.IS_TUTORIAL_INPUT_DONE=false;
 			if(isSecondFire){
 				Invoke("tutorialCompleted",2);
 			}
@@ -252,6 +252,7 @@ public class InstructionManager : MonoBehaviour {
 		Constants.getInstructionPanelBehaviour().displayInstruction(Constants.INSTRUCTION_SwitchWeapon);
 		initiateArrow("SwitchWeaponBtn",false,-0.20f,-0.00f);
 		if(Constants.IS_TUTORIAL_INPUT_DONE){
+			Constants.IS_TUTORIAL_INPUT_DONE=false;
 			isSecondFire=true;
 			Invoke("showFireWeaponInstructions",10);
 		}

@@ -201,9 +201,9 @@ public class MoveShip : MonoBehaviour
 
 			//second gun
 			Transform bulletNozzle2 = GameObject.FindGameObjectWithTag("BulletNozzle2").transform;
-			GameObject BulletInstance2 =  Instantiate (Resources.Load ("FiresAndDamage/Bullet"),bulletNozzle2.position, bulletNozzle.rotation) as GameObject;
-			BulletInstance2.transform.parent = bulletNozzle;
-			BulletInstance2.rigidbody.velocity = bulletNozzle.TransformDirection( Vector3.up * 15);
+			GameObject BulletInstance2 =  Instantiate (Resources.Load ("FiresAndDamage/Bullet"),bulletNozzle2.position, bulletNozzle2.rotation) as GameObject;
+			BulletInstance2.transform.parent = bulletNozzle2;
+			BulletInstance2.rigidbody.velocity = bulletNozzle2.TransformDirection( Vector3.up * 15);
 
 			
 			ReadyTime = 0.0f;

@@ -137,9 +137,25 @@ public class MissionTests : GameTest
         }
         Assert.True(Ship.GetComponent<MoveShip>().Health < 100);
         Assert.Contains("Enemy Health :0", Printed);
+        // One more hit while it sinks.
+        Object.Instantiate(Resources.Load("FiresAndDamage/Missile"), enemy.transform.position, Quaternion.identity);
         Wait(2);
         Assert.False(enemy);
         Assert.Contains("sound: blast_final", Printed);
+        Assert.Equal(1, CountNamed("SmallExplosion(Clone)"));
+    }
+
+    [Fact]
+    public void EachEnemyShipAimsAndFiresItsOwnGuns()
+    {
+        StartMission(1, 5);
+        Transform second = GameObject.FindGameObjectsWithTag("EnemyShip")[1].transform;
+        Ship.transform.position = second.position + new Vector3(0, 0, 20);
+        Wait(0.6f);
+        Transform nozzle = second.Find("EnemyBulletNozzle");
+        Vector3 toShip = GameObject.FindWithTag("EnemyGunsRef").transform.position - nozzle.position;
+        Assert.True(Vector3.Distance(nozzle.TransformDirection(Vector3.forward), toShip.normalized) < 0.01f);
+        Assert.True(Vector3.Distance(Find("Bullet(Clone)").transform.position, nozzle.position) < 1);
     }
 
     [Fact]
@@ -181,8 +197,11 @@ public class MissionTests : GameTest
             Click("fireBtn");
             Wait(1.6f);
         }
+        // One more hit while it sinks.
+        Object.Instantiate(Resources.Load("FiresAndDamage/Missile"), Find("Base1").transform.position, Quaternion.identity);
         Wait(2);
         Assert.False(Find("Base1"));
+        Assert.Equal(1, CountNamed("SmallExplosion(Clone)"));
         Assert.Contains("sound: mission_complete", Printed);
         Assert.Equal(2, PlayerPrefManager.GetLevelNumber());
         Wait(3);
@@ -196,18 +215,27 @@ public class MissionTests : GameTest
     [Fact]
     public void TimerCountsDownPlaysLowTimeAndFailsAtZero()
     {
+        PlayerPrefManager.SetLevelNumber(2);
         StartMission(1, 2);
+        Object.Destroy(GameObject.FindWithTag("EnemyShip"));
         Wait(3.6f);
         Assert.Equal("01:59", Label("timerLbl"));
         Wait(101);
         Assert.Equal("low_time", Music.clip.name);
         Wait(20);
         Assert.Contains("sound: mission_fail", Printed);
+        // A pause before the failed menu, and the last target sunk after the timeout, change nothing.
+        Click("pauseBtn");
+        Click("resumeBtn");
+        for (int i = 0; i < 10; i++)
+            Object.Instantiate(Resources.Load("FiresAndDamage/Missile"), Find("Base1").transform.position, Quaternion.identity);
         Wait(2);
         Assert.True(Find("MissionFailedMenu(Clone)"));
         Assert.Contains("sound: mission_failed_menu", Printed);
         Wait(4);
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal(1, CountNamed("MissionFailedMenu(Clone)"));
+        Assert.Equal(2, PlayerPrefManager.GetLevelNumber());
     }
 
     [Fact]

@@ -254,6 +254,11 @@ namespace UnityEngine
             invokes.Add(new KeyValuePair<double, string>(Engine.time + time, methodName));
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return invokes.Exists(i => i.Value == methodName);
+        }
+
         /// <summary>Runs the routine to its first yield at once, then on from frame to frame.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
