@@ -98,6 +98,12 @@ public class MissionTests : GameTest
         Assert.Equal(2, CountNamed("Missile(Clone)"));
     }
 
+    /// <summary>A missile put on the target, which hits it in the next frame.</summary>
+    static void MissileHits(GameObject target)
+    {
+        Object.Instantiate(Resources.Load("FiresAndDamage/Missile"), target.transform.position, Quaternion.identity);
+    }
+
     static int CountNamed(string name)
     {
         int n = 0;
@@ -138,7 +144,7 @@ public class MissionTests : GameTest
         Assert.True(Ship.GetComponent<MoveShip>().Health < 100);
         Assert.Contains("Enemy Health :0", Printed);
         // One more hit while it sinks.
-        Object.Instantiate(Resources.Load("FiresAndDamage/Missile"), enemy.transform.position, Quaternion.identity);
+        MissileHits(enemy);
         Wait(2);
         Assert.False(enemy);
         Assert.Contains("sound: blast_final", Printed);
@@ -162,7 +168,7 @@ public class MissionTests : GameTest
     public void PlayerShipHitByAMissileLosesTenWithSoundAndFlames()
     {
         StartMission(1, 2);
-        Object.Instantiate(Resources.Load("FiresAndDamage/Missile"), Ship.transform.position, Quaternion.identity);
+        MissileHits(Ship);
         Engine.Frame();
         Assert.Equal(90, Ship.GetComponent<MoveShip>().Health);
         Assert.Contains("sound: blast_small", Printed);
@@ -198,7 +204,7 @@ public class MissionTests : GameTest
             Wait(1.6f);
         }
         // One more hit while it sinks.
-        Object.Instantiate(Resources.Load("FiresAndDamage/Missile"), Find("Base1").transform.position, Quaternion.identity);
+        MissileHits(Find("Base1"));
         Wait(2);
         Assert.False(Find("Base1"));
         Assert.Equal(1, CountNamed("SmallExplosion(Clone)"));
@@ -228,7 +234,7 @@ public class MissionTests : GameTest
         Click("pauseBtn");
         Click("resumeBtn");
         for (int i = 0; i < 10; i++)
-            Object.Instantiate(Resources.Load("FiresAndDamage/Missile"), Find("Base1").transform.position, Quaternion.identity);
+            MissileHits(Find("Base1"));
         Wait(2);
         Assert.True(Find("MissionFailedMenu(Clone)"));
         Assert.Contains("sound: mission_failed_menu", Printed);
