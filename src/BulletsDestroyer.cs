@@ -5,7 +5,7 @@
     /// </summary>
     public class BulletsDestroyer : MonoBehaviour
     {
-        private float LIfeTime = 0;
+        private float LifeTime = 0;
         // Use this for initialization
         void Start()
         {
@@ -13,8 +13,8 @@
         // Update is called once per frame
         void Update()
         {
-            LIfeTime += Time.deltaTime;
-            if (LIfeTime > 4)
+            LifeTime += Time.deltaTime;
+            if (LifeTime > 4)
             {
                 Destroy(gameObject);
             }       

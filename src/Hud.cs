@@ -21,10 +21,10 @@ public class Hud : MonoBehaviour
                 // Throws if TUTORIAL_Instructions_Mode is still null while the tutorial is on.
                 if ((Constants.TUTORIAL_Instructions_Mode.CompareTo(Constants.TUTORIAL_ShipCam_Instructions)) == 0)
                 {
-                    GameObject arrowLabel = GameObject.FindGameObjectWithTag("InstructionArrow");
-                    if (arrowLabel)
+                    GameObject arrow = GameObject.FindGameObjectWithTag("InstructionArrow");
+                    if (arrow)
                     {
-                        Destroy(arrowLabel);
+                        Destroy(arrow);
                     }
                     // Tells the tutorial flow that the step it asked for is done, and removes the
                     // pointer arrow.
@@ -45,10 +45,10 @@ public class Hud : MonoBehaviour
             {
                 if ((Constants.TUTORIAL_Instructions_Mode.CompareTo(Constants.TUTORIAL_SwitchWeapon_Instructions)) == 0)
                 {
-                    GameObject arrowLabel = GameObject.FindGameObjectWithTag("InstructionArrow");
-                    if (arrowLabel)
+                    GameObject arrow = GameObject.FindGameObjectWithTag("InstructionArrow");
+                    if (arrow)
                     {
-                        Destroy(arrowLabel);
+                        Destroy(arrow);
                     }
                     Constants.IS_TUTORIAL_INPUT_DONE = true;
                 }
@@ -65,10 +65,10 @@ public class Hud : MonoBehaviour
             {
                 if ((Constants.TUTORIAL_Instructions_Mode.CompareTo(Constants.TUTORIAL_DoFire_Instructions)) == 0)
                 {
-                    GameObject arrowLabel = GameObject.FindGameObjectWithTag("InstructionArrow");
-                    if (arrowLabel)
+                    GameObject arrow = GameObject.FindGameObjectWithTag("InstructionArrow");
+                    if (arrow)
                     {
-                        Destroy(arrowLabel);
+                        Destroy(arrow);
                     }
                     Constants.IS_TUTORIAL_INPUT_DONE = true;
                 }
@@ -85,10 +85,10 @@ public class Hud : MonoBehaviour
             {
                 if ((Constants.TUTORIAL_Instructions_Mode.CompareTo(Constants.TUTORIAL_SwitchFireMode_Instructions)) == 0)
                 {
-                    GameObject arrowLabel = GameObject.FindGameObjectWithTag("InstructionArrow");
-                    if (arrowLabel)
+                    GameObject arrow = GameObject.FindGameObjectWithTag("InstructionArrow");
+                    if (arrow)
                     {
-                        Destroy(arrowLabel);
+                        Destroy(arrow);
                     }
                     Constants.IS_TUTORIAL_INPUT_DONE = true;
                 }
@@ -143,7 +143,7 @@ public class Hud : MonoBehaviour
     void switchingCam()
     {
         SwitchCameras cameraController = (SwitchCameras)GameObject.Find("Root").GetComponent(typeof(SwitchCameras));
-        cameraController.swtichCamera();
+        cameraController.switchCamera();
     }
 
     void pauseGame()

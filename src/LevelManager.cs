@@ -37,8 +37,8 @@ public class LevelManager : MonoBehaviour {
 			setActiveBases(0);
 			if(Constants.CURRENT_MODE_IDENTIFIER == 1){
 				Constants.IS_TUTORIAL = true;
-				InstructionManager iManager = GameObject.FindGameObjectWithTag("InstructionPanelLabel").GetComponent<InstructionManager>();
-				iManager.showInstructions();
+				InstructionManager instructionManager = GameObject.FindGameObjectWithTag("InstructionPanelLabel").GetComponent<InstructionManager>();
+				instructionManager.showInstructions();
 			}else{
 				// Outside the tutorial, level 1 overrides the zero-base setting above with a
 				// single base and one active enemy.

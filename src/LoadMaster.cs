@@ -57,7 +57,7 @@ public class LoadMaster : MonoBehaviour {
 	{
 		// Saves the current time scale and forces it to 1 because WaitForSeconds uses scaled time
 		// and would never finish while the game is paused at 0.
-		float temp = Time.timeScale;
+		float savedTimeScale = Time.timeScale;
 		Time.timeScale = 1;
 		
 		Debug.Log("Step 1");
@@ -77,7 +77,7 @@ public class LoadMaster : MonoBehaviour {
 		
 		Debug.Log("Step 3");
 		
-		Time.timeScale = temp;
+		Time.timeScale = savedTimeScale;
 	}
 	
 	/// <summary>
@@ -85,7 +85,7 @@ public class LoadMaster : MonoBehaviour {
 	/// </summary>
 	public IEnumerator ShowAdvertisementStart()
 	{
-		float temp = Time.timeScale;
+		float savedTimeScale = Time.timeScale;
 		Time.timeScale = 1;
 		
 	
@@ -97,6 +97,6 @@ public class LoadMaster : MonoBehaviour {
 				AdsHandler.Instance.LoadAd();
 		}catch {}
 		
-		Time.timeScale = temp;
+		Time.timeScale = savedTimeScale;
 	}
 }

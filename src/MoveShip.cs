@@ -87,12 +87,12 @@ public class MoveShip : MonoBehaviour
 		
 		// Yaw is the heading plus 180, e.g. heading 10 gives 190. The roll below is the negated
 		// rudder.
-		float II = heading + 180;
-		transform.eulerAngles=new Vector3(transform.eulerAngles.x, II,transform.eulerAngles.z);
+		float angle = heading + 180;
+		transform.eulerAngles=new Vector3(transform.eulerAngles.x, angle,transform.eulerAngles.z);
 
 		
-		II=-rudder;
-		transform.eulerAngles=new Vector3(transform.eulerAngles.x,transform.eulerAngles.y,II);
+		angle=-rudder;
+		transform.eulerAngles=new Vector3(transform.eulerAngles.x,transform.eulerAngles.y,angle);
 		// Speed changes after the heading update, so turning uses last frame's speed. It is
 		// clamped to minspeed..maxspeed (-0.5..2 by default) and moves the ship along its own
 		// forward axis.

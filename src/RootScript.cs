@@ -19,9 +19,9 @@ public class RootScript : MonoBehaviour
 		GameObject ship = Instantiate(Resources.Load("BattleShips/Hamina")) as GameObject;
 
 		// Populate all cameras in cam array in SwitchCameras
-		SwitchCameras CSC = (SwitchCameras)GameObject.Find("Root").GetComponent(typeof(SwitchCameras));
+		SwitchCameras cameraController = (SwitchCameras)GameObject.Find("Root").GetComponent(typeof(SwitchCameras));
 		// Runs after the ship is instantiated, so cameras it brings are included.
-		CSC.populateCamArrays();
+		cameraController.populateCamArrays();
 
 		// Instantiate Fire HUD, find Ship HUD and Fire HUD, and disable fire HUD in the scene
 		Instantiate(Resources.Load("HUDs/HUD_Fire"));

@@ -53,10 +53,10 @@ public class SwitchCameras : MonoBehaviour {
 		// them.
 		Constants.shouldChangeCamType = true;
 
-		this.swtichCamera ();
+		this.switchCamera ();
 	}
 
-	public void swtichCamera()
+	public void switchCamera()
 	{
 		if (Constants.isGunView) {
 			switchGunCam();
