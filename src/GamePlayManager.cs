@@ -158,7 +158,7 @@ public class GamePlayManager : MonoBehaviour
             if (Constants.CURRENT_MODE_IDENTIFIER == PlayerPrefManager.GetMaxEP()
                 && Constants.CURRENT_MODE_IDENTIFIER < Constants.GAME_MAX_EP)
             {
-                if (Constants.CURRENT_MODE_IDENTIFIER == 1)
+                if (Constants.CURRENT_MODE_IDENTIFIER == Constants.DAY_MODE_IDENTIFIER)
                 {
                     Object tempObj = Instantiate(Resources.Load("Menus/EpisodeUnlock"));
                 }

@@ -13,10 +13,10 @@ public class LevelControllerScript : MonoBehaviour {
 	void Start () {
 		
 		// Mode 2 plays in the afternoon scene and every other mode in the day scene.
-		if(Constants.CURRENT_MODE_IDENTIFIER == 2){
-			modeScene = "Battleship_War_AfterNoon_00";
+		if(Constants.CURRENT_MODE_IDENTIFIER == Constants.AFTERNOON_MODE_IDENTIFIER){
+			modeScene = Constants.AFTERNOON_SCENE_IDENTIFIER;
 		}else{
-			modeScene = "Battleship_War_Day_00";
+			modeScene = Constants.DAY_SCENE_IDENTIFIER;
 		}
 		// Only the home button plays the result sound, so the sound is heard once per menu.
 		if(gameObject.name == "homeBtn" && gameObject.transform.root.gameObject.name == "MissionFailedMenu(Clone)"){
@@ -34,18 +34,18 @@ public class LevelControllerScript : MonoBehaviour {
 	
 	void OnClick(){
 		if(gameObject.name == "homeBtn"){ //same for failed menu
-			Constants.GAME_STATE = 1;
+			Constants.GAME_STATE = Constants.GAME_STATE_NORMAL;
 			Application.LoadLevel("MenuScene");
 			
 		}
 		if(gameObject.name == "levelsBtn"){ //same for failed menu
-			// GAME_STATE tells MenuManagerScript which menu to open after MenuScene loads: 3 opens
-			// the mode menu, 2 the mission menu.
-			if(Constants.CURRENT_MODE_IDENTIFIER == 0){
-				Constants.GAME_STATE = 3;
+			// GAME_STATE tells MenuManagerScript which menu to open after MenuScene loads:
+			// GAME_STATE_MODES opens the mode menu, GAME_STATE_LEVELS the mission menu.
+			if(Constants.CURRENT_MODE_IDENTIFIER == Constants.FREE_MODE_IDENTIFIER){
+				Constants.GAME_STATE = Constants.GAME_STATE_MODES;
 				
 			}else{
-				Constants.GAME_STATE = 2;
+				Constants.GAME_STATE = Constants.GAME_STATE_LEVELS;
 				
 			}
 			Application.LoadLevel("MenuScene");
@@ -59,7 +59,7 @@ public class LevelControllerScript : MonoBehaviour {
 				Instantiate(Resources.Load("Menus/LoadingMission"));
 				Application.LoadLevel(modeScene);
 			}else{
-				Constants.GAME_STATE = 3;
+				Constants.GAME_STATE = Constants.GAME_STATE_MODES;
 				Application.LoadLevel("MenuScene");
 			}
 			

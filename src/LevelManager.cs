@@ -35,7 +35,7 @@ public class LevelManager : MonoBehaviour {
 			noOfEnemies = 0;
 			enemyPositions = new int [] {};
 			setActiveBases(0);
-			if(Constants.CURRENT_MODE_IDENTIFIER == 1){
+			if(Constants.CURRENT_MODE_IDENTIFIER == Constants.DAY_MODE_IDENTIFIER){
 				Constants.IS_TUTORIAL = true;
 				InstructionManager instructionManager = GameObject.FindGameObjectWithTag("InstructionPanelLabel").GetComponent<InstructionManager>();
 				instructionManager.showInstructions();

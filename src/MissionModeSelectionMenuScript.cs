@@ -57,25 +57,25 @@ public class MissionModeSelectionMenuScript : MonoBehaviour {
 			Debug.Log (gameObject.name);
 			// Easy mode skips mission selection and loads level 0, which LevelManager treats as a
 			// level with no enemies.
-			Constants.CURRENT_MODE_IDENTIFIER = 0;
+			Constants.CURRENT_MODE_IDENTIFIER = Constants.FREE_MODE_IDENTIFIER;
 			Constants.CURRENT_LEVEL = 0;
 			Instantiate(Resources.Load("Menus/LoadingMessage"));
-			Application.LoadLevel("Battleship_War_Day_00");
+			Application.LoadLevel(Constants.DAY_SCENE_IDENTIFIER);
 		}
 		
 		
 		if(gameObject.name == "mediumBtn"){
 			Debug.Log (gameObject.name);
-			Constants.CURRENT_MODE_IDENTIFIER = 1;
+			Constants.CURRENT_MODE_IDENTIFIER = Constants.DAY_MODE_IDENTIFIER;
 			Instantiate(Resources.Load("Menus/MissionSelectionMenu"));
 			Destroy(GameObject.FindGameObjectWithTag("ModeMenu"));
 		}
 		if(gameObject.name == "hardBtn"){
 			Debug.Log (gameObject.name);
 			// Hard mode opens only once the saved max episode reaches 2.
-			if (isUnlocked(2))
+			if (isUnlocked(Constants.AFTERNOON_MODE_IDENTIFIER))
 			{
-				Constants.CURRENT_MODE_IDENTIFIER = 2;
+				Constants.CURRENT_MODE_IDENTIFIER = Constants.AFTERNOON_MODE_IDENTIFIER;
 				Instantiate(Resources.Load("Menus/MissionSelectionMenu"));
 				Destroy(GameObject.FindGameObjectWithTag("ModeMenu"));
 			}

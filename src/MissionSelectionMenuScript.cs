@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class MissionSelectionMenuScript : MonoBehaviour {
-	private string modeScene = "Battleship_War_Day_00";
+	private string modeScene = Constants.DAY_SCENE_IDENTIFIER;
 	bool backButtonPressed = false;
 	// Use this for initialization
 	void Start () {
-		if(Constants.CURRENT_MODE_IDENTIFIER == 2){
-			modeScene = "Battleship_War_AfterNoon_00";
+		if(Constants.CURRENT_MODE_IDENTIFIER == Constants.AFTERNOON_MODE_IDENTIFIER){
+			modeScene = Constants.AFTERNOON_SCENE_IDENTIFIER;
 		}
 		Init();
 	}
