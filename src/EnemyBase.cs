@@ -48,7 +48,7 @@ public class EnemyBase : MonoBehaviour
                 Constants.STOP_LEVEL_TIMER = true;
             }
 
-            GameObject fire = Instantiate(Resources.Load("FiresAndDamage/SmallExplosion"), gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+            Instantiate(Resources.Load("FiresAndDamage/SmallExplosion"), gameObject.transform.position, gameObject.transform.rotation);
             Invoke("DestroyEnemyBase", 2f);
         }
         else

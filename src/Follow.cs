@@ -134,7 +134,7 @@ public class Follow : MonoBehaviour
             {
                 Constants.STOP_LEVEL_TIMER = true;
             }
-            GameObject fire = Instantiate(Resources.Load("FiresAndDamage/SmallExplosion"), gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+            Instantiate(Resources.Load("FiresAndDamage/SmallExplosion"), gameObject.transform.position, gameObject.transform.rotation);
             
 
             Invoke("DestroyEnemyShip", 2.0f);
@@ -154,39 +154,35 @@ public class Follow : MonoBehaviour
         // At exactly 25 it never fires.
         if (distance < 25 &&  ReadyTime > 0.5f)
         {
-            Transform TargetTransform = EnemySmallGun;
-
-            Quaternion objRotation = TargetTransform.rotation;
+            Quaternion objRotation = EnemySmallGun.rotation;
             // The 90 degree X tilt lines the projectile model up with the nozzle's forward
             // direction.
             objRotation *= Quaternion.Euler(90, 0, 0);
 
-            GameObject Obj_FireRound =
+            GameObject fireRound =
                 (GameObject)Instantiate(
                         Resources.Load("FiresAndDamage/Bullet"),
-                        TargetTransform.position,
+                        EnemySmallGun.position,
                         objRotation
                         );
 
-            Obj_FireRound.rigidbody.velocity = TargetTransform.TransformDirection(Vector3.forward * 5);
+            fireRound.rigidbody.velocity = EnemySmallGun.TransformDirection(Vector3.forward * 5);
 
             ReadyTime = 0;
         }
         else if (distance > 25 && ReadyTime > 5f)
         {
-            Transform TargetTransform = EnemyMissileGun;
-
-            Quaternion objRotation = TargetTransform.rotation;
+            Quaternion objRotation = EnemyMissileGun.rotation;
             objRotation *= Quaternion.Euler(90, 0, 0);
 
-            GameObject Obj_FireRound =
+            GameObject fireRound =
                 (GameObject)Instantiate(
                         Resources.Load("FiresAndDamage/Missile"),
-                        TargetTransform.position,
+                        EnemyMissileGun.position,
                         objRotation
                         );
 
-            Obj_FireRound.rigidbody.velocity = TargetTransform.TransformDirection(Vector3.forward * 20);
+            fireRound.rigidbody.velocity = EnemyMissileGun.TransformDirection(Vector3.forward * 20);
 
             ReadyTime = 0;
         }

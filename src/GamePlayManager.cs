@@ -110,7 +110,7 @@ public class GamePlayManager : MonoBehaviour
     void loadShip()
     {
         Debug.Log("Load ship");
-        Object player = Instantiate(Resources.Load("BattleShips/Hamina"));
+        Instantiate(Resources.Load("BattleShips/Hamina"));
 
         SwitchCameras cameraController = (SwitchCameras)GameObject.Find("Root").GetComponent(typeof(SwitchCameras));
         cameraController.populateCamArrays();
@@ -160,7 +160,7 @@ public class GamePlayManager : MonoBehaviour
             {
                 if (Constants.CURRENT_MODE_IDENTIFIER == Constants.DAY_MODE_IDENTIFIER)
                 {
-                    Object tempObj = Instantiate(Resources.Load("Menus/EpisodeUnlock"));
+                    Instantiate(Resources.Load("Menus/EpisodeUnlock"));
                 }
                 PlayerPrefManager.UnlockNextEP();
             }

@@ -148,7 +148,7 @@ public class Hud : MonoBehaviour
 
     void pauseGame()
     {
-        Object tempObj = Instantiate(Resources.Load("Menus/MissionPauseMenu"));
+        Instantiate(Resources.Load("Menus/MissionPauseMenu"));
         GamePlayManager gameManager = (GamePlayManager)GameObject.Find("Root").GetComponent(typeof(GamePlayManager));
         gameManager.haltGame(false, false);
     }

@@ -228,7 +228,7 @@ public class MoveShip : MonoBehaviour
 		if(!particleRenderer.enabled){
 			particleRenderer.enabled = true;
 			}
-		particleAnimator.sizeGrow = ((((float)Health)/100f) * -1);
+		particleAnimator.sizeGrow = (Health / 100f) * -1;
 		if(speed < 0)
 			particleAnimator.force=new Vector3(speed * 5,3,speed * 5);
 			else
@@ -240,10 +240,9 @@ public class MoveShip : MonoBehaviour
 	//called when the ship has been destroyed
 	void missionFailed(){
 		Constants.isGunView = false;
-		Vector3 pos;
-		pos = base.gameObject.transform.position;
+		Vector3 pos = transform.position;
 		pos.y = pos.y - 1.0f;
-		Instantiate (Resources.Load ("FiresAndDamage/SmallExplosion"),pos,base.gameObject.transform.rotation);
+		Instantiate (Resources.Load ("FiresAndDamage/SmallExplosion"),pos,transform.rotation);
 		GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>().crashShipSound();
 			// Explosion now, fail menu after 2 s, and the game halted 4 s after that, 6 s in all.
 			Invoke ("showFailMenu",2f);
@@ -277,8 +276,7 @@ public class MoveShip : MonoBehaviour
 	/// 0.1 s.
 	/// </summary>
 	private IEnumerator sparkIt(Transform bulletNozzlePosition) {
-		Vector3 SparkPos = bulletNozzlePosition.position;
-		GameObject gunSpark = Instantiate(Resources.Load ("FiresAndDamage/GunSpark"),SparkPos,bulletNozzlePosition.rotation) as GameObject;
+		GameObject gunSpark = Instantiate(Resources.Load ("FiresAndDamage/GunSpark"),bulletNozzlePosition.position,bulletNozzlePosition.rotation) as GameObject;
 		gunSpark.transform.parent = bulletNozzlePosition;
 		yield return StartCoroutine(showSpark(0.1f));
 		Destroy (gunSpark);
@@ -286,8 +284,7 @@ public class MoveShip : MonoBehaviour
 	
 	
 	private IEnumerator sparkItMissile(Transform bulletNozzlePosition) {
-		Vector3 SparkPos = bulletNozzlePosition.position;
-		GameObject gunSpark = Instantiate(Resources.Load ("FiresAndDamage/MissileSpark"),SparkPos,bulletNozzlePosition.rotation) as GameObject;
+		GameObject gunSpark = Instantiate(Resources.Load ("FiresAndDamage/MissileSpark"),bulletNozzlePosition.position,bulletNozzlePosition.rotation) as GameObject;
 		gunSpark.transform.parent = bulletNozzlePosition;
 		yield return StartCoroutine(showSpark(0.1f));
 		Destroy (gunSpark);

@@ -1,6 +1,4 @@
 using UnityEngine;
-using System.Security.Cryptography;
-using System.Xml.XPath;
 
 public class RootScript : MonoBehaviour
 {
@@ -16,7 +14,7 @@ public class RootScript : MonoBehaviour
 		Debug.Log("RootScript Start called");
 
 		// Instantiate Ship graphic
-		GameObject ship = Instantiate(Resources.Load("BattleShips/Hamina")) as GameObject;
+		Instantiate(Resources.Load("BattleShips/Hamina"));
 
 		// Populate all cameras in cam array in SwitchCameras
 		SwitchCameras cameraController = (SwitchCameras)GameObject.Find("Root").GetComponent(typeof(SwitchCameras));
