@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         /// <summary>One frame is 0.02 s of real time; deltaTime is that times timeScale.</summary>
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get { return (float)Engine.time; } }
         public static float timeScale = 1f;
     }
